@@ -1,4 +1,3 @@
-using BaseUtil;
 using UnityEngine;
 
 namespace Caltevia.TileMaster

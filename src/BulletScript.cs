@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BulletScript : MonoBehaviour
+{
+    public bool isSuperBullet;
+}

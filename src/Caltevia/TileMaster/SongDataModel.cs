@@ -1,0 +1,7 @@
+namespace Caltevia.TileMaster
+{
+    public class SongDataModel
+    {
+        public string name;
+    }
+}
