@@ -58,7 +58,9 @@ namespace UnityEngine
         {
         }
 
-        public static T FindObjectOfType<T>() => Host.Live().SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
+        public static T FindObjectOfType<T>() => FindObjectsOfType<T>().FirstOrDefault();
+
+        public static T[] FindObjectsOfType<T>() => Host.Live().SelectMany(g => g.GetComponents<T>()).ToArray();
     }
 
     public class GameObject : Object
