@@ -532,9 +532,7 @@ public class PlayerController : MonoBehaviour
                     }
 
                     nextFire = Time.time + fireRate;
-                    // Stored in the public playerPos field, while the shake below uses
-                    // GameManager.playerPos.
-                    playerPos = player.transform.position;
+                    GameManager.playerPos = player.transform.position;
                     LTSeq seq = LeanTween.sequence();
                     seq.append(LeanTween.moveLocalZ(choosePlayer, GameManager.playerPos.z - 0.1f, 0.03f)
                         .setEaseInSine());

@@ -22,8 +22,7 @@ public class RotateScript : MonoBehaviour {
                 Invoke("Stop", Random.Range(0,2.0f));
                 break;
             case RoataionType.randdomSpeed:
-                // Picks a new Y speed of 20 to 79 every second. Update has no case for this type,
-                // so nothing rotates.
+                // Picks a new Y speed of 20 to 79 every second; Update turns by it.
                 InvokeRepeating("Rand", 1, 1);
                 break;
             case RoataionType.InverseAndStop:
@@ -56,6 +55,9 @@ public class RotateScript : MonoBehaviour {
                     // Y speed is redrawn each frame from 20 to 79, and dir flips on every Stop1.
                     transform.Rotate(Time.deltaTime * Speed.x,Time.deltaTime * Random.Range(20,80) * dir*GameManager.coolDownSpeed,Time.deltaTime * Speed.z);
                 }
+                break;
+            case RoataionType.randdomSpeed:
+                transform.Rotate(Time.deltaTime * Speed.x,Time.deltaTime * Speed.y,Time.deltaTime * Speed.z);
                 break;
             case RoataionType.SineRoation:
                 break;

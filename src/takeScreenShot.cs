@@ -2,16 +2,13 @@ using UnityEngine;
 
 public class takeScreenShot : MonoBehaviour
 {
-/// <summary>
-/// Update checks G directly, so changing this field does nothing.
-/// </summary>
 public KeyCode key = KeyCode.G; 
   private string resolution;
  void Start () {
   }
   // Update is called once per frame
   void Update () {
-   if (Input.GetKeyDown (KeyCode.G)) {
+   if (Input.GetKeyDown (key)) {
     resolution = Screen.width + "X" + Screen.height;
 
     // File names count up using the "number" PlayerPrefs key, starting at 0.
