@@ -41,7 +41,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and resets the time.</summary>
         public static void Clear()
         {
-            foreach (var g in objects) Remove(g);
+            foreach (var g in objects.ToList()) Remove(g);
             objects.Clear();
             destroys.Clear();
             invokes.Clear();
