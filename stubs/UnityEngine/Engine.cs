@@ -114,7 +114,7 @@ namespace UnityEngine
     }
 
     /// <summary>No sound device: it keeps the state.</summary>
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public AudioClip clip;
         public float volume, pitch;
@@ -171,12 +171,12 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour
+    public class Text : Component
     {
         public string text;
     }
 
-    public class Image : Behaviour
+    public class Image : Component
     {
     }
 }
