@@ -66,7 +66,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool inScene;
 
         public GameObject(string name) : this(name, true)
         {
@@ -76,7 +75,6 @@ namespace UnityEngine
         {
             this.name = name;
             AddComponent<Transform>();
-            inScene = joinScene;
             if (joinScene) Host.objects.Add(this);
         }
 
@@ -103,7 +101,7 @@ namespace UnityEngine
 
         internal GameObject Clone(Transform parent, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(name, true) { activeSelf = activeSelf };
+            var copy = new GameObject(name) { activeSelf = activeSelf };
             map[this] = copy;
             map[transform] = copy.transform;
             foreach (var c in components.Skip(1))
