@@ -54,6 +54,7 @@ namespace UnityEngine
             if (o) Host.destroys.Add(o);
         }
 
+        // Nothing to keep: LoadScene unloads nothing here.
         public static void DontDestroyOnLoad(Object o)
         {
         }
