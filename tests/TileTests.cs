@@ -26,6 +26,10 @@ public class TileTests
         tile.SetSongInfo("Cat waltz", 7);
         Assert.Equal(new[] { 1.55f, 0.02f }, PianoManager.Instance.SongList);
         Assert.Equal(1.55f, PianoManager.Instance.SpeedSong);
+
+        tile.SetSongInfo("cat waltz", 3);
+        Assert.Equal("cat waltz", tile.lbSongTitle.text);
+        Assert.Empty(PianoManager.Instance.SongList);
     }
 
     [Fact]

@@ -123,9 +123,11 @@ namespace Caltevia.TileMaster
                 PianoManager.Instance.SongList.Add(speed[1]);
             }
 
-            // Reads the first entry, so the name must be in SongSpeeds for the list to be
-            // non-empty here.
-            PianoManager.Instance.SpeedSong = PianoManager.Instance.SongList[0];
+            // An unlisted name leaves the list empty and the speed as it was.
+            if (PianoManager.Instance.SongList.Count > 0)
+            {
+                PianoManager.Instance.SpeedSong = PianoManager.Instance.SongList[0];
+            }
         }
 
         /// <summary>
