@@ -57,8 +57,8 @@ public static class Program
             case "choose":
                 GameManager.isChoosed = true;
                 GameManager.itemClick = int.Parse(rest) - 1;
-                foreach (var hidden in Scene.HiddenByStart) hidden.SetActive(true);
                 player.show();
+                Host.Run(0);
                 var cannons = Enumerable.Range(0, player.transform.childCount).Select(player.transform.GetChild)
                     .Where(t => t.name == "choosedPlayer").ToList();
                 return "cannons: " + string.Join(" ", cannons.Select(t => t.gameObject.activeSelf ? "on" : "-"));
@@ -75,7 +75,7 @@ public static class Program
             case "song":
                 Object.FindObjectOfType<InfoTile>().SetSongInfo(Word(rest, 1), int.Parse(Word(rest, 0)));
                 var piano = PianoManager.Instance;
-                return $"title: {Label("SongTitle")}, score: {Label("HighScore")}, speed: {piano.SpeedSong}, step: {piano.SongList[1]}";
+                return $"title: {Label("SongTitle")}, score: {Label("HighScore")}, speed: {piano.SpeedSong}, speeds: {string.Join(" ", piano.SongList)}";
             case "last":
                 Object.FindObjectOfType<LastPlayItem>().Model = new SongDataModel { name = rest };
                 return "last played: " + Label("LastTitle");

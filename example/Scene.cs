@@ -9,16 +9,11 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scene
 {
-    /// <summary>
-    /// DouDongCamera and Cube: PlayerController.Start hides them and show() finds them by name,
-    /// so the screen that calls show(), which is not in these files, shows them first.
-    /// </summary>
-    public static GameObject[] HiddenByStart;
-
     public static void Build()
     {
         new GameObject("Main Camera");
-        HiddenByStart = new[] { new GameObject("DouDongCamera"), new GameObject("Cube") };
+        new GameObject("DouDongCamera");
+        new GameObject("Cube");
         Add<Text>("Boss");
 
         var player = Add<PlayerController>("Player");

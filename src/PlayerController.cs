@@ -178,21 +178,31 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds all cannon variants the same way Start does, but always sets the 0.06 s fire rate.
-    /// Calling it adds another set of instances under Player each time.
+    /// Rebuilds all cannon variants the same way Start does, in place of the set built before, but
+    /// always sets the 0.06 s fire rate.
     /// </summary>
     public void show()
     {
         mainCamera = GameObject.Find("Main Camera");
-        douDongCamera = GameObject.Find("DouDongCamera");
+        // Start has hidden the shake camera and Cube, and Find skips hidden objects, so the ones
+        // Start found are kept.
+        douDongCamera = GameObject.Find("DouDongCamera") ?? douDongCamera;
         if (douDongCamera.gameObject != null)
         {
             douDongCamera.gameObject.SetActive(false);
         }
 
-        tank = GameObject.Find("Cube");
+        tank = GameObject.Find("Cube") ?? tank;
         tank.SetActive(false);
         player = GameObject.Find("Player");
+        // The set built before is hidden and destroyed, so only the new set stays under Player and
+        // the Find at the end picks the new active cannon.
+        foreach (GameObject old in new[] { HuoPao1, HuoPao2, HuoPao3, HuoPao4, HuoPao5, HuoPao6, HuoPao7 })
+        {
+            old.SetActive(false);
+            Destroy(old);
+        }
+
         HuoPao1 = Resources.Load<GameObject>("cube1");
         HuoPao1 = Instantiate(HuoPao1, transform.position, Quaternion.Euler(new Vector3(90, 0, 180)));
         HuoPao1.transform.name = "choosedPlayer";

@@ -57,11 +57,10 @@ public class CannonTests
         var player = Level.Build();
         Host.Run(0);
         (GameManager.isChoosed, GameManager.itemClick) = (true, 4);
-        foreach (var hidden in Scene.HiddenByStart) hidden.SetActive(true);
         player.show();
-        var cannons = Level.Cannons(player);
-        Assert.Equal(14, cannons.Length);
-        Assert.Equal(new[] { false, false, false, true, false, false, false }, cannons.Skip(7));
+        Host.Run(0);
+        Assert.Equal(new[] { false, false, false, true, false, false, false }, Level.Cannons(player));
+        Assert.True(player.choosePlayer && player.choosePlayer.activeSelf);
         Assert.Equal(0.06f, player.fireRate);
     }
 
