@@ -16,8 +16,8 @@ namespace Caltevia.TileMaster
         /// <summary>
         /// Current pulse scale. It starts at the lower bound, so the first pulse grows.
         /// </summary>
-        private float kk = 0.6f;
-        private bool IsPan = false;
+        private float pulseScale = 0.6f;
+        private bool IsShrinking = false;
 
         // song name -> { start speed, speed step }
         private static readonly Dictionary<string, float[]> SongSpeeds = new Dictionary<string, float[]>
@@ -136,26 +136,26 @@ namespace Caltevia.TileMaster
         /// </summary>
         private void FixedUpdate()
         {
-            // Bounds are checked before the step, so kk can pass a bound by one step before
-            // turning.
-            if (kk >= 1.2f)
+            // Bounds are checked before the step, so pulseScale can pass a bound by one step
+            // before turning.
+            if (pulseScale >= 1.2f)
             {
-                IsPan = true;
+                IsShrinking = true;
             }
-            else if (kk <= 0.6f)
+            else if (pulseScale <= 0.6f)
             {
-                IsPan = false;
+                IsShrinking = false;
             }
-            if (IsPan)
+            if (IsShrinking)
             {
-                kk -= 0.02f;
+                pulseScale -= 0.02f;
                 // z stays 1, so only x and y pulse.
-                Lingting.localScale = new Vector3(kk, kk, 1);
+                Lingting.localScale = new Vector3(pulseScale, pulseScale, 1);
             }
             else
             {
-                kk += Time.deltaTime;
-                Lingting.localScale = new Vector3(kk, kk,1);
+                pulseScale += Time.deltaTime;
+                Lingting.localScale = new Vector3(pulseScale, pulseScale,1);
             }
 
         }
