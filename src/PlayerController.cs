@@ -257,10 +257,10 @@ public class PlayerController : MonoBehaviour
 
     void hidePlayer()
     {
-        GameObject blondeHat = player.transform.Find("choosedPlayer").gameObject;
-        if (blondeHat)
+        GameObject chosenCannon = player.transform.Find("choosedPlayer").gameObject;
+        if (chosenCannon)
         {
-            blondeHat.SetActive(false);
+            chosenCannon.SetActive(false);
         }
     }
 

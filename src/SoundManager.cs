@@ -56,14 +56,14 @@ public class SoundManager : MonoBehaviour
     public void play(string name)
     {
         // An unknown name gives null, and the next line throws.
-        Sound s = System.Array.Find(sounds, Sound => Sound.name == name);
+        Sound s = System.Array.Find(sounds, sound => sound.name == name);
         
         s.source.Play();
     }
     
     public void stop(string name)
     {
-        Sound s = System.Array.Find(sounds, Sound => Sound.name == name);
+        Sound s = System.Array.Find(sounds, sound => sound.name == name);
         
         s.source.Stop();
     }
