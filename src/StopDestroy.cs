@@ -11,7 +11,6 @@ public class StopDestroy : MonoBehaviour
 
     IEnumerator Start()
     {
-        Vector3 v3 = transform.localScale;
         LeanTween.scale(transform.gameObject, transform.localScale * 1.2f, 0.3f);
         for (int i = 0; i < transform.childCount; i++)
         {
