@@ -46,7 +46,7 @@ public class PlayerController : MonoBehaviour
     private GameObject mainCamera;
     private GameObject douDongCamera;
     /// <summary>
-    /// Never read in the shown code; super shots are counted by time, not by this value.
+    /// Never read; super shots are counted by time, not by this value.
     /// </summary>
     private float superBulletNum = 12;
     public GameObject choosePlayer;
